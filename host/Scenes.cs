@@ -146,6 +146,7 @@ public static partial class Host
 		power.value = 1;
 		GameObject actionCam = Go("ActionCam", active: false);
 		actionCam.AddComponent<Camera>();
+		actionCam.AddComponent<ActionCamera>();
 		GameObject player = Go("Player", tag: "Player");
 		player.AddComponent<RadarSystem>().enabled = false;
 		Add<Camera>("PlayerCamera", player).gameObject.AddComponent<CamBorder>().Cambrdr = Art<Texture>("CamBorder");

@@ -80,4 +80,16 @@ public class JobTests
 		Do("StoreController.Change 3", "StoreController.PurchaseGun");
 		Assert.Equal(("Gun already owned", 3), (Shown("Info"), PlayerPrefs.GetInt("gunnumber")));
 	}
+
+	[Fact]
+	public void ActionCameraLetsThePlayerFireAgain()
+	{
+		Load("rocketsScene1");
+		Do("wait 1", "Fire.fireRocket");
+		Assert.NotNull(Find("ActionCam"));
+		Do("wait 3");
+		Assert.Null(Find("ActionCam"));
+		Do("Fire.fireRocket");
+		Assert.Equal((1, "ActionCam"), (Count("Rocket"), Find("ActionCam")?.name));
+	}
 }
