@@ -72,7 +72,7 @@ public static partial class Host
 		}
 		catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is TargetParameterCountException)
 		{
-			Console.WriteLine("can't do \"" + line.Trim() + "\": " + e.Message);
+			Console.WriteLine("can't do \"" + line.Trim() + "\": " + (e is IndexOutOfRangeException ? "a word is missing" : e.Message));
 		}
 	}
 

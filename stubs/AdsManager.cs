@@ -6,11 +6,11 @@ public class AdsManager {
 	public static readonly AdsManager Instance = new AdsManager();
 
 	public void failedads() {
-		Debug.Log("ad: level-start interstitial shown");
+		Debug.Log("ad: failed interstitial shown");
 	}
 
 	public void completeads() {
-		Debug.Log("ad: pause/complete interstitial shown");
+		Debug.Log("ad: complete interstitial shown");
 	}
 
 	public void HideBannner() {

@@ -123,7 +123,7 @@ public class JobTests
 		Assert.Equal(("Levels", null), (Application.loadedLevelName, Find("Loading")?.name));
 		Do("Missions.LoadLevel rocketsScene2", "wait 0.02");
 		Assert.Equal(("25%", 0.25f), (Shown("LoadingText"), Get<RectTransform>("LoadingBar").localScale.x));
-		Assert.Contains("ad: level-start interstitial shown", Debug.log);
+		Assert.Contains("ad: failed interstitial shown", Debug.log);
 		Do("wait 0.1");
 		Assert.Equal("rocketsScene2", Application.loadedLevelName);
 		Load("Levels");
@@ -301,7 +301,7 @@ public class JobTests
 		Do("Pause.next", "Pause.Restart");
 		Assert.Equal(2, Debug.log.Count(l => l == "scene rocketsScene2 loaded"));
 		Do("Pause.GameOver", "wait 0.5");
-		Assert.Equal(("GameOverDialog", "ad: level-start interstitial shown"), (Find("GameOverDialog")?.name, Debug.log.Last()));
+		Assert.Equal(("GameOverDialog", "ad: failed interstitial shown"), (Find("GameOverDialog")?.name, Debug.log.Last()));
 		Do("Pause.Menu");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
@@ -312,7 +312,7 @@ public class JobTests
 		Load("rocketsScene1");
 		Do("Pause.GameOver", "key Escape", "wait 1.1", "Pause.Missioncomplete", "wait 0.5");
 		Assert.Equal((1f, null), (Time.timeScale, Find("PauseMenu")?.name));
-		Assert.Equal(new[] { "ad: level-start interstitial shown" }, Debug.log.Where(l => l.StartsWith("ad:")));
+		Assert.Equal(new[] { "ad: failed interstitial shown" }, Debug.log.Where(l => l.StartsWith("ad:")));
 		Load("rocketsScene1");
 		Do("key Escape", "wait 1.1", "Pause.Missioncomplete", "Pause.unpause");
 		Assert.Equal(0, Time.timeScale);
@@ -324,7 +324,7 @@ public class JobTests
 		Load("rocketsScene1");
 		DestroyEnemies();
 		Assert.Equal(("MissionCompleteDialog", null, 2), (Find("MissionCompleteDialog")?.name, Find("TopViewCam")?.name, PlayerPrefs.GetInt("Unlockedmissions")));
-		Assert.Equal("ad: pause/complete interstitial shown", Debug.log.Last());
+		Assert.Equal("ad: complete interstitial shown", Debug.log.Last());
 	}
 
 	[Fact]
@@ -336,6 +336,6 @@ public class JobTests
 		Load("rocketsScene4", "Unlockedmissions=1");
 		DestroyEnemies();
 		Assert.Equal(1, PlayerPrefs.GetInt("Unlockedmissions"));
-		Assert.Equal(2, Debug.log.Count(l => l == "ad: pause/complete interstitial shown"));
+		Assert.Equal(2, Debug.log.Count(l => l == "ad: complete interstitial shown"));
 	}
 }
