@@ -72,15 +72,16 @@ public class Pause : MonoBehaviour {
 	}
 	public void unpause()
 	{	AdsManager.Instance.HideBannner();
-		if(TopviewCam)
+		if(TopviewCam && MissionComplete==false)
 		{
 			TopviewCam.SetActive(true);
 		}
 		if(Gameover==false && MissionComplete == false)
 		{
-			// Restores speed only when time is fully stopped.
-			if(Time.timeScale == 0.0f)
+			// Restores speed while paused, and drops the stop that pause() set for one second later.
+			if(p)
 			{
+				CancelInvoke("Stoptime");
 				Time.timeScale = 1.0f;
 				AudioListener.pause  = false;
 				p =false;

@@ -232,6 +232,7 @@ public class StoreController : MonoBehaviour {
 	{
 		// The only caller checks the balance first, so a purchase never takes cash below zero.
 		PlayerPrefs.SetInt("cash",PlayerPrefs.GetInt("cash")-amount);
+		DollarText.text=PlayerPrefs.GetInt("cash").ToString();
 	}
 	void emptyString()
 	{

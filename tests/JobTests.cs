@@ -89,7 +89,7 @@ public class JobTests
 		Assert.Equal(("GunModel4", null), (Find("GunModel4")?.name, Find("GunModel1")?.name));
 		Do("StoreController.LoadLevel");
 		Assert.Equal((5000, 1, 4), (PlayerPrefs.GetInt("cash"), PlayerPrefs.GetInt("gp4"), PlayerPrefs.GetInt("gunnumber")));
-		Assert.Equal(("Missions", "gun4prchsd"), (Shown("Buy"), Shown("Gun4")));
+		Assert.Equal(("Missions", "gun4prchsd", "5000"), (Shown("Buy"), Shown("Gun4"), Shown("DollarText")));
 		Do("wait 1.5");
 		Assert.Equal(4, Count("Rocket"));
 		Do("wait 9");
@@ -304,6 +304,9 @@ public class JobTests
 		Assert.Equal(("GameOverDialog", "ad: failed interstitial shown"), (Find("GameOverDialog")?.name, Debug.log.Last()));
 		Do("Pause.Menu");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Load("rocketsScene1");
+		Do("key Escape", "Pause.Menu");
+		Assert.False(AudioListener.pause);
 	}
 
 	[Fact]

@@ -40,13 +40,15 @@ namespace UnityEngine
 			public IEnumerator steps;
 			public float due;
 			public int frame;
+			public string invoked;
 		}
-		internal static void Run(MonoBehaviour owner, IEnumerator steps)
+		internal static void Run(MonoBehaviour owner, IEnumerator steps, string invoked = null)
 		{
-			Routine r = new Routine { owner = owner, steps = steps };
+			Routine r = new Routine { owner = owner, steps = steps, invoked = invoked };
 			routines.Add(r);
 			Resume(r);
 		}
+		internal static void Cancel(MonoBehaviour owner, string invoked) => routines.RemoveAll(r => r.owner == owner && r.invoked == invoked);
 		static void Resume(Routine r)
 		{
 			if (!r.steps.MoveNext())

@@ -80,8 +80,9 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 
-		public void Invoke(string method, float delay) => StartCoroutine(Later(method, delay, -1));
-		public void InvokeRepeating(string method, float delay, float interval) => StartCoroutine(Later(method, delay, interval));
+		public void Invoke(string method, float delay) => Application.Run(this, Later(method, delay, -1), method);
+		public void InvokeRepeating(string method, float delay, float interval) => Application.Run(this, Later(method, delay, interval), method);
+		public void CancelInvoke(string method) => Application.Cancel(this, method);
 		IEnumerator Later(string method, float delay, float interval)
 		{
 			yield return new WaitForSeconds(delay);
