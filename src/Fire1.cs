@@ -35,7 +35,7 @@ public class Fire1 : MonoBehaviour
     public GameObject plann;
     bool isAiFollow;
     public GameObject explodee;
-    int temp;
+    int targetIndex;
     // Use this for initialization
     void Start()
     {
@@ -52,7 +52,7 @@ public class Fire1 : MonoBehaviour
                 // and forward.
                 if (Vector3.Distance(firepsos.position, targetpsos[i].position) < maxdistance)
                 {
-                    temp = i;
+                    targetIndex = i;
                     Vector3 toEnemy = targetpsos[i].position - transform.position;
                     float angle = Vector3.Angle(toEnemy, transform.forward);
                     if (angle < 60)
@@ -60,7 +60,7 @@ public class Fire1 : MonoBehaviour
                         isAiFollow = true;
                         // This can be called for several targets in one frame. The fireRate check
                         // still allows only one volley per 1.5 seconds.
-                        AIRockerFire();
+                        AIRocketFire();
 
                     }
                 }
@@ -72,7 +72,7 @@ public class Fire1 : MonoBehaviour
             Radar();
         }
     }
-    void AIRockerFire()
+    void AIRocketFire()
     {
 
         // lastShot starts at 0, so the first AI volley is possible at 1.5 seconds of game time.
