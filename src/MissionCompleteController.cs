@@ -10,7 +10,7 @@ public class MissionCompleteController : MonoBehaviour {
 	/// <summary>
 	/// Set once the win is handled, so the dialog and unlock run only once per scene.
 	/// </summary>
-	bool chk;
+	bool winHandled;
 	void Start () {
 		Enemies = GameObject.FindGameObjectsWithTag("Enemy");
 	}
@@ -20,7 +20,7 @@ public class MissionCompleteController : MonoBehaviour {
 		Enemies = GameObject.FindGameObjectsWithTag("Enemy");
 		CurrentEnemies = Enemies.Length;
 
-		if(CurrentEnemies==0&&chk==false)
+		if(CurrentEnemies==0&&winHandled==false)
 		{
 			gameObject.GetComponent<Pause>().Missioncomplete();
 			TopviewCam.SetActive(false);
@@ -38,7 +38,7 @@ public class MissionCompleteController : MonoBehaviour {
 			{
 				PlayerPrefs.SetInt("Unlockedmissions", 4);
 			}
-			chk=true;
+			winHandled=true;
 		}
 	}
 }
