@@ -4,10 +4,10 @@ using UnityEngine.UI;
 public class Pause : MonoBehaviour {
 	
 	/// <summary>
-	/// Shared static flags: p means paused, and Gameover or MissionComplete blocks both pause and
+	/// Shared static flags: paused, and Gameover or MissionComplete blocks both pause and
 	/// unpause. Start resets them because statics survive scene loads.
 	/// </summary>
-	public static bool p,Gameover,MissionComplete;
+	public static bool paused,Gameover,MissionComplete;
 	public GameObject TopBar,PauseMenu,GameOverDialog,MissionCompdialog;
 
 
@@ -26,18 +26,18 @@ public class Pause : MonoBehaviour {
 	}
 	void Start () {
 		onetime=false;
-		p = false;
+		paused = false;
 		Gameover = false;
 		MissionComplete = false;
 	}
 	void Update () {
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
-			if (p)
+			if (paused)
 			{
 				unpause();
 			}
-			else if(!p)
+			else if(!paused)
 			{
 				
 				pause();
@@ -57,7 +57,7 @@ public class Pause : MonoBehaviour {
 			{
 				TopviewCam.SetActive(false);
 				Invoke("Stoptime",1.0f);
-				p =true;
+				paused =true;
 				AudioListener.pause  = true;
 				PauseMenu.SetActive(true);
 				TopBar.SetActive(false);
@@ -79,12 +79,12 @@ public class Pause : MonoBehaviour {
 		if(Gameover==false && MissionComplete == false)
 		{
 			// Restores speed while paused, and drops the stop that pause() set for one second later.
-			if(p)
+			if(paused)
 			{
 				CancelInvoke("Stoptime");
 				Time.timeScale = 1.0f;
 				AudioListener.pause  = false;
-				p =false;
+				paused =false;
 				PauseMenu.SetActive(false);
 				TopBar.SetActive(true);
 				
@@ -156,7 +156,7 @@ public class Pause : MonoBehaviour {
 		TopBar.SetActive(false);
 		MissionCompdialog.SetActive(true);
 		MissionComplete=true;
-		p=true;
+		paused=true;
 		if(!onetime)
 		{
 			onetime=true;
