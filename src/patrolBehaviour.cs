@@ -6,12 +6,12 @@ public class patrolBehaviour : MonoBehaviour
     public NavMeshAgent navAgent;
     private Transform currentDest;
 
-    private bool getInDestSelection = false;
+    private bool destSelected = false;
     public int stopingDistance;
 
     void Awake()
     {
-        Invoke("SelectFirstDest", 0);
+        Invoke("SelectRandomDest", 0);
     }
 
     // Use this for initialization
@@ -25,12 +25,12 @@ public class patrolBehaviour : MonoBehaviour
     {
         if(currentDest != null)
         {
-            if (Vector3.Distance(transform.position , currentDest.position) < stopingDistance && getInDestSelection == true)
+            if (Vector3.Distance(transform.position , currentDest.position) < stopingDistance && destSelected == true)
             {
                 // Cleared so that arrival schedules only one pick while the agent stays in range.
-                getInDestSelection = false;
+                destSelected = false;
                 // Integer Random.Range excludes the upper bound, so the wait is 2 or 3 seconds.
-                Invoke("SelectFirstDest", Random.Range( 2 , 4 ));
+                Invoke("SelectRandomDest", Random.Range( 2 , 4 ));
                 navAgent.Stop(true);
             }
             else if (Vector3.Distance(transform.position, currentDest.position) > stopingDistance)
@@ -46,11 +46,11 @@ public class patrolBehaviour : MonoBehaviour
     }
 
 
-    void SelectFirstDest()
+    void SelectRandomDest()
     {
         // The exclusive upper bound keeps the index valid; an empty array makes this throw.
         currentDest = AllDestinations[Random.Range(0, AllDestinations.Length)];
-        getInDestSelection = true;
+        destSelected = true;
     }
 
 }
