@@ -64,14 +64,10 @@ public class Fire : MonoBehaviour
     private float CalculateMaximumRange()
     {
         float g = Physics.gravity.y;  // Gravitational Constant
-        float h = FirePos.position.y; // initial height of cannon;
         // start: initial velocity of projectile, which is calculated from forward power;					
         float V = FirePower.value * Power * Time.fixedDeltaTime;
         // Vector3.Angle is unsigned (0–180°).
         float sigma = (Vector3.Angle(FirePos.forward, Leveler.forward)) * Mathf.Deg2Rad; //angle between FirePos.forward and ground level.
-        float Vx = V * Mathf.Cos(sigma); //component of velocity in horizontal direction
-        float Vy = V * Mathf.Sin(sigma); //componet of velocity in vertical direction
-        float TimeToReachHeightH = Mathf.Sqrt((Vx * Vx) + 2 * g * h);
         // This is flat-ground range. V = 13 at 45° with g = −9.81 gives |169 / −9.81| ≈ 17.2. Abs
         // is needed because g is negative.
         return (Mathf.Abs((2 * (V * V) * Mathf.Sin(sigma) * Mathf.Cos(sigma) / (g)))); // simplified version of dX = V^2.Sin(2.sigma)/g
