@@ -44,7 +44,7 @@ public static partial class Host
 			if (words[0] == "show")
 				Show();
 			else if (words[0] == "wait")
-				for (int i = (int)MathF.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / 0.02f); i > 0; i--)
+				for (int i = (int)MathF.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / Time.fixedDeltaTime); i > 0; i--)
 					Application.Frame();
 			else if (words[0] == "key")
 			{

@@ -147,7 +147,7 @@ public class JobTests
 		Assert.Equal(17.23f * 1.21f, topView.z, 1);
 		Assert.Equal(20, topView.y);
 		Do("wait 1", "Fire.fireRocket");
-		Assert.Equal(1.1f * 650 * 0.02f * Mathf.Cos(45 * Mathf.Deg2Rad), Get<Rigidbody>("Rocket").velocity.z, 3);
+		Assert.Equal(1.1f * 650 * Time.fixedDeltaTime * Mathf.Cos(45 * Mathf.Deg2Rad), Get<Rigidbody>("Rocket").velocity.z, 3);
 		Do("wait 1.2", "Fire.fireRocket");
 		Assert.Equal((1, "ActionCam"), (Count("Rocket"), Find("ActionCam")?.name));
 		Do("Fire.Radar");

@@ -60,11 +60,11 @@ namespace UnityEngine
 			r.frame = Time.frameCount;
 		}
 
-		/// <summary>Stand-in: one frame, 0.02 s of game time times the time scale.</summary>
+		/// <summary>Stand-in: one frame, Time.fixedDeltaTime of game time times the time scale.</summary>
 		public static void Frame()
 		{
 			Time.frameCount++;
-			float dt = 0.02f * Time.timeScale;
+			float dt = Time.fixedDeltaTime * Time.timeScale;
 			Time.time += dt;
 			GameObject[] scene = objects.ToArray();
 			foreach (MonoBehaviour b in Behaviours(scene))
