@@ -4,8 +4,8 @@ using UnityEngine.UI;
 public class Pause : MonoBehaviour {
 	
 	/// <summary>
-	/// Shared static flags: paused, and Gameover or MissionComplete blocks both pause and
-	/// unpause. Start resets them because statics survive scene loads.
+	/// Shared static flags: paused, Gameover and MissionComplete; either of the last two blocks
+	/// both pause and unpause. Start resets them because statics survive scene loads.
 	/// </summary>
 	public static bool paused,Gameover,MissionComplete;
 	public GameObject TopBar,PauseMenu,GameOverDialog,MissionCompdialog;
